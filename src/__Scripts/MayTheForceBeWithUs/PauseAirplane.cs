@@ -12,6 +12,7 @@ public class PauseAirplane : MonoBehaviour
 		{
 			onHold = true;
 			heldVelocity = rigidbody.velocity;
+			rigidbody.velocity = Vector3.zero;
 			rigidbody.isKinematic = true;
 		}
 		else if (!GameUIManager.IsGameOnHold() && onHold)
