@@ -388,31 +388,16 @@ namespace UnityEngine
 		}
 	}
 	
+	// Nothing is drawn, so a colour and a rectangle hold nothing.
 	public struct Color
 	{
-		public float r, g, b, a;
-		
-		public static readonly Color black = new Color(0, 0, 0, 1);
-		
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
+		public static readonly Color black = new Color();
 	}
 	
 	public struct Rect
 	{
-		public float x, y, width, height;
-		
 		public Rect(float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 	
