@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // Unity's part: the flight scene as the scene file would hold it, and the frames that run it.
@@ -49,6 +50,12 @@ public static class FlightScene
 		GameObject view = new GameObject(name);
 		view.AddComponent<T>();
 		return view.AddComponent<Camera>();
+	}
+	
+	// The images of the sprites that show, those that take touches marked with *.
+	public static string[] Showing()
+	{
+		return UIToolkit.sprites.Where(s => s.alpha > 0).Select(s => s.image + (s.disabled ? "" : "*")).ToArray();
 	}
 	
 	// Runs the game that long, 30 frames a second.

@@ -74,15 +74,7 @@ public static class Program
 	private static void printScreen()
 	{
 		Console.WriteLine("HUD: " + string.Join(" ", Engine.labels));
-		string shown = "";
-		foreach (UISprite sprite in UIToolkit.sprites)
-		{
-			if (sprite.alpha > 0)
-			{
-				shown += " " + sprite.image + (sprite.disabled ? "" : "*");
-			}
-		}
-		Console.WriteLine("sprites (* takes touches):" + shown);
+		Console.WriteLine("sprites (* takes touches): " + string.Join(" ", FlightScene.Showing()));
 		GoogleAdsOBRAZO ads = Object.FindObjectOfType<GoogleAdsOBRAZO>();
 		Console.WriteLine("banner " + (ads.bannerShown ? "shown" : "hidden") + ", pop-ups " + ads.popUpsShown);
 		string camera = "";

@@ -41,12 +41,6 @@ public class JobTests : IDisposable
 		FlightScene.Wait(FlightScene.frameTime);
 	}
 	
-	// The images that show, those that take touches marked with *.
-	private static string[] screen()
-	{
-		return UIToolkit.sprites.Where(s => s.alpha > 0).Select(s => s.image + (s.disabled ? "" : "*")).ToArray();
-	}
-	
 	private static Rigidbody plane()
 	{
 		return GameObject.Find("BeachCraft").rigidbody;
@@ -112,12 +106,12 @@ public class JobTests : IDisposable
 		{
 			UIToolkit.Tap("PauseUp.png");
 		}
-		Assert.DoesNotContain(screen(), image => image.EndsWith("*"));
+		Assert.DoesNotContain(FlightScene.Showing(), image => image.EndsWith("*"));
 		Vector3 jet = jetPosition();
 		FlightScene.Wait(0.4f);
 		Assert.Equal(new[] {"defaultAd.png*", "pauseTitle.png", "continueUp.png*", "menuUp.png*", "retryUp.png*",
 			"sliderTitle.fw.png", "sliderTop.fw.png*", "removeAdsUp.png*", "gameTitle.png", "touchOnUp.png*",
-			"musicOnUp.png*", "soundOnUp.png*"}, screen());
+			"musicOnUp.png*", "soundOnUp.png*"}, FlightScene.Showing());
 		Assert.True(ads().bannerShown);
 		Assert.True(GameUIManager.IsGameOnHold());
 		Vector3 held = plane().position;
@@ -131,7 +125,7 @@ public class JobTests : IDisposable
 	{
 		PlayerPrefs.SetBool("HideDefaultAd", true);
 		pause();
-		Assert.DoesNotContain("defaultAd.png*", screen());
+		Assert.DoesNotContain("defaultAd.png*", FlightScene.Showing());
 	}
 	
 	[Fact]
@@ -163,7 +157,7 @@ public class JobTests : IDisposable
 		FlightScene.Wait(0.4f);
 		Assert.False(GameUIManager.IsGameOnHold());
 		Assert.Equal(new[] {"PauseUp.png*", "ViewUp.fw.png*", "viewResetUp.fw.png*", "Throttle.png*", "Flaps2Up.png*",
-			"GearDownUp.png*", "FlapsDownUp.png*"}, screen());
+			"GearDownUp.png*", "FlapsDownUp.png*"}, FlightScene.Showing());
 		Assert.Equal(new Vector3(0, 0, 60), plane().velocity);
 		float z = plane().position.z;
 		FlightScene.Wait(1);
@@ -243,9 +237,9 @@ public class JobTests : IDisposable
 		Assert.False(GameUIManager.touchControls);
 		Assert.True(music().mute);
 		pause();
-		Assert.Contains("tiltOnUp.png*", screen());
-		Assert.Contains("musicOffUp.png*", screen());
-		Assert.Contains("soundOffUp.png*", screen());
+		Assert.Contains("tiltOnUp.png*", FlightScene.Showing());
+		Assert.Contains("musicOffUp.png*", FlightScene.Showing());
+		Assert.Contains("soundOffUp.png*", FlightScene.Showing());
 		Assert.True(UIToolkit.Tap("musicOffUp.png"));
 		Assert.False(music().mute);
 	}
@@ -263,7 +257,7 @@ public class JobTests : IDisposable
 		pause();
 		UIToolkit.Tap("continueUp.png");
 		FlightScene.Wait(0.4f);
-		Assert.Equal(new[] {"Flaps1Up.png*", "GearBroken.png*", "FlapsUpUp.png*"}, screen().Skip(4));
+		Assert.Equal(new[] {"Flaps1Up.png*", "GearBroken.png*", "FlapsUpUp.png*"}, FlightScene.Showing().Skip(4));
 		Assert.True(UIToolkit.Tap("GearBroken.png"));
 		Assert.True(InputMobile.brakesAreOn);
 	}
@@ -291,12 +285,12 @@ public class JobTests : IDisposable
 	{
 		GameUIManager.planeHasCrashed = true;
 		FlightScene.Wait(0.1f);
-		Assert.Equal(new[] {"defaultAd.png*"}, screen());
+		Assert.Equal(new[] {"defaultAd.png*"}, FlightScene.Showing());
 		Assert.True(ads().bannerShown);
 		Assert.True(GameUIManager.IsGameOnHold());
 		FlightScene.Wait(3);
 		Assert.Equal(new[] {"defaultAd.png*", "gameOverTitle.png", "continueDead.png", "menuUp.png*", "retryUp.png*",
-			"removeAdsUp.png*", "gameTitle.png"}, screen());
+			"removeAdsUp.png*", "gameTitle.png"}, FlightScene.Showing());
 		Assert.False(UIToolkit.Tap("continueDead.png"));
 	}
 	
@@ -305,7 +299,7 @@ public class JobTests : IDisposable
 	{
 		GameUIManager.planeHasStoppedSafely = true;
 		FlightScene.Wait(3.2f);
-		Assert.Equal(new[] {"defaultAd.png*"}, screen());
+		Assert.Equal(new[] {"defaultAd.png*"}, FlightScene.Showing());
 		Assert.True(ads().bannerShown);
 		Assert.True(GameUIManager.IsGameOnHold());
 	}
@@ -327,7 +321,7 @@ public class JobTests : IDisposable
 		Assert.Equal(new Vector3(0, 1, 0), plane().position);
 		Assert.InRange(jetPosition().z, -500, -490);
 		Assert.False(ui.flapsOnStatus || InputMobile.brakesAreOn || GameUIManager.IsGameOnHold());
-		Assert.Contains("PauseUp.png*", screen());
+		Assert.Contains("PauseUp.png*", FlightScene.Showing());
 		fly(30, 51);
 		FlightScene.Wait(0.1f);
 		Assert.Equal(new[] {"57", "234"}, Engine.labels.Take(2));
