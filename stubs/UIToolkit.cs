@@ -112,6 +112,12 @@ public class UISprite
 		return alphaTo(duration, target, ease);
 	}
 	
+	// A destroyed sprite leaves the toolkit: it no longer shows or takes touches.
+	public void destroy()
+	{
+		UIToolkit.sprites.Remove(this);
+	}
+	
 	public void positionFromTop(float percentFromTop, float percentFromLeft = 0)
 	{
 	}

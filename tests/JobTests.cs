@@ -151,6 +151,7 @@ public class JobTests : IDisposable
 	public void ContinueGivesBackTheControlsAndTheVelocity()
 	{
 		fly(60, 101);
+		int sprites = UIToolkit.sprites.Count;
 		pause();
 		Assert.True(UIToolkit.Tap("continueUp.png"));
 		Assert.False(ads().bannerShown);
@@ -159,6 +160,7 @@ public class JobTests : IDisposable
 		Assert.Equal(new[] {"PauseUp.png*", "ViewUp.fw.png*", "viewResetUp.fw.png*", "Throttle.png*", "Flaps2Up.png*",
 			"GearDownUp.png*", "FlapsDownUp.png*"}, FlightScene.Showing());
 		Assert.Equal(new Vector3(0, 0, 60), plane().velocity);
+		Assert.Equal(sprites, UIToolkit.sprites.Count);
 		float z = plane().position.z;
 		FlightScene.Wait(1);
 		Assert.InRange(plane().position.z - z, 59, 61);
@@ -320,7 +322,7 @@ public class JobTests : IDisposable
 		Assert.Single(Object.FindObjectsOfType<PauseAirplane>());
 		Assert.Equal(new Vector3(0, 1, 0), plane().position);
 		Assert.InRange(jetPosition().z, -500, -490);
-		Assert.False(ui.flapsOnStatus || InputMobile.brakesAreOn || GameUIManager.IsGameOnHold());
+		Assert.False(ui.flapsOnStatus || InputMobile.flapsOn || InputMobile.brakesAreOn || GameUIManager.IsGameOnHold());
 		Assert.Contains("PauseUp.png*", FlightScene.Showing());
 		fly(30, 51);
 		FlightScene.Wait(0.1f);

@@ -481,6 +481,17 @@ public class GameUIManager:MonoBehaviour
 	
 	private void setupStateButtons()
 	{
+		//DESTROY THE OLD STATE BUTTONS
+		if (flapsButton != null)
+		{
+			flapsButton.destroy();
+			gearButton.destroy();
+			flapsButton2.destroy();
+			controlsButton.destroy();
+			musicButton.destroy();
+			soundButton.destroy();
+		}
+		
 		string[] flapsUps =		{"Flaps2Up.png","Flaps1Up.png"};
 		string[] flapsDowns =	{"Flaps2Down.png", "Flaps1Down.png"};
 		setupStateStringArrays(flapsOnStatus, ref flapsUps, ref flapsDowns);
@@ -939,7 +950,10 @@ public class GameUIManager:MonoBehaviour
 		}
 		
 		GameObject tempGO = Instantiate(aircraftPrefab, spawn.transform.position, spawn.transform.rotation) as GameObject;
-		flapsOnStatus = false;
+		if (flapsOnStatus)
+		{
+			flapsOnStatus = InputMobile.FlapsSwitch();
+		}
 		InputMobile.ResetBrake();
 		airplane = tempGO.GetComponent<Rigidbody>();
 		tempGO.name = "BeachCraft";
