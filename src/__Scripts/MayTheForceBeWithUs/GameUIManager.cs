@@ -844,7 +844,7 @@ public class GameUIManager:MonoBehaviour
 
 	void onPauseButtonTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		pausedMode = true;
 		fadeOutGameTrigger();
 		
@@ -864,7 +864,7 @@ public class GameUIManager:MonoBehaviour
 		retryButton.disabled = true;
 		adsButton.disabled = true;
 
-		base.audio.Play();
+		audio.Play();
 		fadeOutPausedTrigger();
 		FindObjectOfType<GoogleAdsOBRAZO>().HideAd();
 		StartCoroutine(ResumeTime());
@@ -878,7 +878,7 @@ public class GameUIManager:MonoBehaviour
 	
 	void onMenuButtonTouched(UIButton sender)
 	{
-		base.audio.Play ();
+		audio.Play();
 		
 		PlayerPrefs.SetInt("LoadLevel",1);
 		PlayerPrefs.Flush();
@@ -891,7 +891,7 @@ public class GameUIManager:MonoBehaviour
 		menuButton.disabled = true;
 		adsButton.disabled = true;
 
-		base.audio.Play();
+		audio.Play();
 		FindObjectOfType<GoogleAdsOBRAZO>().HideAd();
 		
 		fadeOutPausedTrigger();
@@ -927,7 +927,7 @@ public class GameUIManager:MonoBehaviour
 		menuButton.disabled = true;
 		adsButton.disabled = true;
 
-		base.audio.Play();
+		audio.Play();
 		FindObjectOfType<GoogleAdsOBRAZO>().HideAd();
 		
 		fadeOutGameOverLooseTrigger();
@@ -970,7 +970,7 @@ public class GameUIManager:MonoBehaviour
 	
 	void onControlsSwitch(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		
 		bool ControlsPref = PlayerPrefs.GetBool("Controls");
 		
@@ -991,7 +991,7 @@ public class GameUIManager:MonoBehaviour
 	}
 	void onMuteMusic(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		
 		GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 		mainCamera.SendMessage("toggleMusic");
@@ -999,7 +999,7 @@ public class GameUIManager:MonoBehaviour
 	
 	void onMuteSound(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		
 		GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 		mainCamera.SendMessage("toggleSound");
@@ -1007,18 +1007,18 @@ public class GameUIManager:MonoBehaviour
 	
 	void onRemoveAdsTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		Application.OpenURL("http://games-studio.example/");
 	}
 	
 	void onAirspeedTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 	}
 	
 	void onViewButtonTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		
 		
 		UnityEngine.Object.FindObjectOfType<CockpitCamOBRAZO>().ResetView();
@@ -1030,7 +1030,7 @@ public class GameUIManager:MonoBehaviour
 	
 	void onViewResetButtonTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		
 		
 		UnityEngine.Object.FindObjectOfType<CockpitCamOBRAZO>().ResetView();
@@ -1040,25 +1040,25 @@ public class GameUIManager:MonoBehaviour
 	
 	void onGearTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		InputMobile.GearSwitch();
 	}
 	
 	void onBrakesTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		InputMobile.BrakeSwitch();
 	}
 	
 	void onFlapsTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		flapsOnStatus = InputMobile.FlapsSwitch();
 	}
 	
 	void onMoreAppsTouched(UIButton sender)
 	{
-		base.audio.Play();
+		audio.Play();
 		Application.OpenURL("http://games-studio.example/");
 	}
 	
