@@ -941,7 +941,7 @@ public class GameUIManager:MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 		
-		UnityEngine.Object.Destroy(GameObject.Find("BeachCraft"));
+		Destroy(GameObject.Find("BeachCraft"));
 		
 		GameObject[] all757 = GameObject.FindGameObjectsWithTag("757");
 		foreach (GameObject go in all757)
@@ -1021,9 +1021,9 @@ public class GameUIManager:MonoBehaviour
 		audio.Play();
 		
 		
-		UnityEngine.Object.FindObjectOfType<CockpitCamOBRAZO>().ResetView();
-		UnityEngine.Object.FindObjectOfType<OrbitCamOBRAZO>().ResetView();
-		UnityEngine.Object.FindObjectOfType<TowerCamOBRAZO>().ResetView();
+		FindObjectOfType<CockpitCamOBRAZO>().ResetView();
+		FindObjectOfType<OrbitCamOBRAZO>().ResetView();
+		FindObjectOfType<TowerCamOBRAZO>().ResetView();
 		
 		InputMobile.CameraSwitch();
 	}
@@ -1033,9 +1033,9 @@ public class GameUIManager:MonoBehaviour
 		audio.Play();
 		
 		
-		UnityEngine.Object.FindObjectOfType<CockpitCamOBRAZO>().ResetView();
-		UnityEngine.Object.FindObjectOfType<OrbitCamOBRAZO>().ResetView();
-		UnityEngine.Object.FindObjectOfType<TowerCamOBRAZO>().ResetView();
+		FindObjectOfType<CockpitCamOBRAZO>().ResetView();
+		FindObjectOfType<OrbitCamOBRAZO>().ResetView();
+		FindObjectOfType<TowerCamOBRAZO>().ResetView();
 	}
 	
 	void onGearTouched(UIButton sender)
