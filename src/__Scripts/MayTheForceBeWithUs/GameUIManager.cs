@@ -60,7 +60,7 @@ public class GameUIManager:MonoBehaviour
 	private UIButton retryButtonGO;
 	
 	private UIButton adsButton;
-	private UIButton tanktankTitle;
+	private UIButton gameTitle;
 	
 	public bool landingGearUpStatus = true;
 	public bool landingGearBroken=false;
@@ -283,10 +283,10 @@ public class GameUIManager:MonoBehaviour
 		adsButton.alphaTo(0, 0, Easing.Linear.easeOut);
 		adsButton.disabled = true;
 		
-		tanktankTitle = UIButton.create(gameToolkit, "gameTitle.png", "gameTitle.png",0,0);
-		tanktankTitle.scale = scaleVector;
-		tanktankTitle.alphaTo(0, 0, Easing.Linear.easeOut);
-		tanktankTitle.disabled = true;
+		gameTitle = UIButton.create(gameToolkit, "gameTitle.png", "gameTitle.png",0,0);
+		gameTitle.scale = scaleVector;
+		gameTitle.alphaTo(0, 0, Easing.Linear.easeOut);
+		gameTitle.disabled = true;
 	
 		//GAME ELEMENTS POSITIONING CONTROLS
 	
@@ -314,7 +314,7 @@ public class GameUIManager:MonoBehaviour
 			menuButtonGO.positionFromCenter(0.15f,0f);
 			retryButtonGO.positionFromCenter(0.15f,0.26f);
 			adsButton.positionFromBottomLeft(0.01f,0.01f);
-			tanktankTitle.positionFromBottomRight(0.01f,0.01f);
+			gameTitle.positionFromBottomRight(0.01f,0.01f);
 		}
 		else if (screenRatio <= 1.5f + 0.15)
 		{
@@ -338,7 +338,7 @@ public class GameUIManager:MonoBehaviour
 			menuButtonGO.positionFromCenter(0.15f,0f);
 			retryButtonGO.positionFromCenter(0.15f,0.26f);
 			adsButton.positionFromBottomLeft(0.01f,0.01f);
-			tanktankTitle.positionFromBottomRight(0.01f,0.01f);
+			gameTitle.positionFromBottomRight(0.01f,0.01f);
 		}
 		else
 		{
@@ -362,7 +362,7 @@ public class GameUIManager:MonoBehaviour
 			menuButtonGO.positionFromCenter(0.15f,0);
 			retryButtonGO.positionFromCenter(0.15f,0.32f);
 			adsButton.positionFromBottomLeft(0.01f,0.01f);
-			tanktankTitle.positionFromBottomRight(0.01f,0.01f);
+			gameTitle.positionFromBottomRight(0.01f,0.01f);
 		}
 
 		fadeInGameTrigger();
@@ -703,7 +703,7 @@ public class GameUIManager:MonoBehaviour
 		musicButton.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		soundButton.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		adsButton.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
-		tanktankTitle.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
+		gameTitle.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		StartCoroutine(DelayDisablePause());
 	}
 	private IEnumerator DelayDisablePause()
@@ -738,7 +738,7 @@ public class GameUIManager:MonoBehaviour
 		menuButtonGO.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		retryButtonGO.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		adsButton.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
-		tanktankTitle.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
+		gameTitle.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 	}
 	
 	public void fadeOutGameOverLooseTrigger()
@@ -758,7 +758,7 @@ public class GameUIManager:MonoBehaviour
 		menuButtonGO.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		retryButtonGO.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 		adsButton.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
-		tanktankTitle.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
+		gameTitle.alphaFromTo(0.3f,1,0, Easing.Linear.easeOut);
 	}
 	
 	public void fadeInGameTrigger()
@@ -813,7 +813,7 @@ public class GameUIManager:MonoBehaviour
 		musicButton.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
 		soundButton.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
 		adsButton.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
-		tanktankTitle.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
+		gameTitle.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
 	}
 	
 	public void fadeInGameOverLooseTrigger()
@@ -828,7 +828,7 @@ public class GameUIManager:MonoBehaviour
 		menuButtonGO.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
 		retryButtonGO.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
 		adsButton.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
-		tanktankTitle.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
+		gameTitle.alphaFromTo(0.3f,0,1, Easing.Linear.easeIn);
 	}
 	
 	IEnumerator fadeOutDefaultAd()
