@@ -75,7 +75,7 @@ public class GameUIManager:MonoBehaviour
 	public float startSpeedFrac = 0.35f;
 	public Rigidbody airplane;
 	
-	private float popUpShownAtTime;
+	private float popUpShowAtTime;
 	
 	public GameObject aircraftPrefab;
 	public GameObject spawn;
@@ -373,23 +373,23 @@ public class GameUIManager:MonoBehaviour
 			FindObjectOfType<GoogleAdsOBRAZO>().ShowPopUp();
 			PlayerPrefs.SetFloat("PopUpShowAt", Time.time + 180f);
 			PlayerPrefs.Flush();
-			popUpShownAtTime = Time.time + 180f;
+			popUpShowAtTime = Time.time + 180f;
 		}
 		else
 		{
-			popUpShownAtTime = PlayerPrefs.GetFloat("PopUpShowAt");
+			popUpShowAtTime = PlayerPrefs.GetFloat("PopUpShowAt");
 		}
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		if (pausedMode && (popUpShownAtTime < Time.time))
+		if (pausedMode && (popUpShowAtTime < Time.time))
 		{
 			FindObjectOfType<GoogleAdsOBRAZO>().ShowPopUp();
 			PlayerPrefs.SetFloat("PopUpShowAt", Time.time + 180f);
 			PlayerPrefs.Flush();
-			popUpShownAtTime = Time.time + 180f;
+			popUpShowAtTime = Time.time + 180f;
 		}
 		
 		if (!pausedMode)
