@@ -10,13 +10,13 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 // of its own on the scene that the example builds, with prefs in a folder of its own.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable
+public class GameUIManagerTests : IDisposable
 {
 	private readonly string prefsFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 	private readonly StringWriter output = new StringWriter();
 	private GameUIManager ui;
 	
-	public JobTests()
+	public GameUIManagerTests()
 	{
 		Application.persistentDataPath = prefsFolder;
 		Console.SetOut(output);
